@@ -1,6 +1,6 @@
 using System;
 
-namespace E_Invoice_Reporter
+namespace E_Invoice_Reporter.Exceptions
 {
   /// <summary>
   /// Base of the tool's own exceptions; carries only a message and adds no state of its own.

@@ -1,7 +1,6 @@
 using E_Invoice_Reporter.Exceptions;
 using E_Invoice_Reporter.InvoiceReporter.Types;
 using E_Invoice_Reporter.Providers.DataProvider;
-using E_Invoice_Reporter.Providers.DataProvider.xmlDataProvider;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 namespace E_Invoice_Reporter.InvoiceReporter
 {
-    using E_Invoice_Reporter.InvoiceReporter.Response;
     using E_Invoice_Reporter.InvoiceReporter.Types;
     using E_Invoice_Reporter.XML;
     using E_Invoice_Reporter.XML.Attributes;

@@ -2,7 +2,6 @@ using System.Collections;
 
 namespace E_Invoice_Reporter.InvoiceReporter.Types
 {
-    using E_Invoice_Reporter.InvoiceReporter.Response;
     using E_Invoice_Reporter.XML;
     using E_Invoice_Reporter.XML.Attributes;
     using System;

@@ -1,4 +1,3 @@
-using E_Invoice_Reporter.InvoiceReporter.Utils;
 using E_Invoice_Reporter.XML.Attributes;
 
 namespace E_Invoice_Reporter.InvoiceReporter.Types

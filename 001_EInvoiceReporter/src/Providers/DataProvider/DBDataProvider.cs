@@ -1,5 +1,4 @@
-using E_Invoice_Reporter.InvoiceReporter.Adaptation;
-using E_Invoice_Reporter.InvoiceReporter.Adaptation.Codelists;
+using E_Invoice_Reporter.Exceptions;
 using E_Invoice_Reporter.InvoiceReporter.Types;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,10 +71,10 @@ namespace E_Invoice_Reporter.Providers.DataProvider
             public string TransactionId { get => GetDC().nav_afas.Single(x => x.req_id == id).trans_id ; set { var dc = GetDC(); var nav = dc.nav_afas.Single(x => x.req_id == id); nav.trans_id = value; dc.SubmitChanges(); } }
 
             /// <summary>
-            /// DONE is stored as null and a null column reads back as status 0; other statuses are
-            /// stored as their char code.
+            /// Unknown (0) is stored as null and a null column reads back as Unknown; other statuses
+            /// are stored as their char code.
             /// </summary>
-            public CommunicationStatus Status { get => (CommunicationStatus)(GetDC().nav_afas.Single(x => x.req_id == id).statusz ?? 0) ; set { var dc = GetDC() ; var nav = dc.nav_afas.Single(x => x.req_id == id); nav.statusz = value == CommunicationStatus.DONE ? null as char? : (char)value; dc.SubmitChanges(); } }
+            public CommunicationStatus Status { get => (CommunicationStatus)(GetDC().nav_afas.Single(x => x.req_id == id).statusz ?? 0) ; set { var dc = GetDC() ; var nav = dc.nav_afas.Single(x => x.req_id == id); nav.statusz = value == CommunicationStatus.Unknown ? null as char? : (char)value; dc.SubmitChanges(); } }
 
             public string Identifier => id.ToString();
 
@@ -104,7 +103,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                 inv.InvoiceHead.CustomerInfo = new CustomerInfo()
                 {
                     CustomerName = nav.nev,
-                    CustomerVatStatus = nav.magan == 'I' ? CustomerInfo.VatStatus.PRIVATE : !string.IsNullOrWhiteSpace(nav.adoszam) ? CustomerInfo.VatStatus.DOMESTIC : CustomerInfo.VatStatus.OTHER,
+                    CustomerVatStatus = nav.magan == 'I' ? CustomerInfo.VatStatus.PRIVATE_PERSON : !string.IsNullOrWhiteSpace(nav.adoszam) ? CustomerInfo.VatStatus.DOMESTIC : CustomerInfo.VatStatus.OTHER,
                 };
 
                 if ( inv.InvoiceHead.CustomerInfo.CustomerVatStatus == CustomerInfo.VatStatus.DOMESTIC )

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using E_Invoice_Reporter.JSON;
-using E_Invoice_Reporter.InvoiceReporter.Adaptation;
 using E_Invoice_Reporter.InvoiceReporter.Types;
-using E_Invoice_Reporter.InvoiceReporter.Adaptation.Codelists;
 
 namespace E_Invoice_Reporter.Providers.DataProvider
 {

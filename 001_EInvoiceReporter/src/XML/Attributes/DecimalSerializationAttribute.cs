@@ -5,9 +5,12 @@ namespace E_Invoice_Reporter.XML.Attributes
     public class DecimalSerializationAttribute : Attribute
     {
         public int FractionDigits { get; set; }
-        public DecimalSerializationAttribute(int fractionDigits)
+        /// <summary>
+        /// With no argument it gives 2 fraction digits, the form of the money amounts.
+        /// </summary>
+        public DecimalSerializationAttribute(int precision = 2)
         {
-            this.FractionDigits = fractionDigits;
+            this.FractionDigits = precision;
         }
 
         public string GetSerializedValue(decimal? value)
