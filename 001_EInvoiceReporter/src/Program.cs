@@ -80,6 +80,8 @@ namespace E_Invoice_Reporter
                 // Without "-live", HttpCommunication keeps its default base URL.
                 if (GetParameter("live") != null)
                     HttpCommunication.baseUrl = HttpCommunication.Endpoints.Live;
+                if (GetParameter("navurl") != null)
+                    HttpCommunication.baseUrl = GetParameter("navurl");
 
                 if (GetParameter("h") != null)
                 {
@@ -271,6 +273,7 @@ namespace E_Invoice_Reporter
             Log.Info("-annul_reason <reason>: érvénytelenítés oka", false);
             Log.Info("-id <id>[-<id_end>][,<...>]: keresett rekord azonosítója", false);
             Log.Info("-live: éles végpont használata",false);
+            Log.Info("-navurl <url>: NAV végpont címe (pl. http://127.0.0.1:8081/invoiceService/v3/)", false);
             Log.Info("-h: show this help message", false);
             Log.Info("-vpst <value>: raldabex visszajelzés status prefix (RaldabexJsonDataProvider)", false);
             Log.Info("-jsonout <path>: raldabex json adat export (RaldabexJsonDataProvider)", false);
