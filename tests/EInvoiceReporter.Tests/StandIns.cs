@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace EInvoiceReporter.Tests
+{
+    /// <summary>
+    /// Starts the three stand-ins (SQL Server front to PostgreSQL, Online Invoice API, Raldabex) on their own
+    /// ports for the whole test run, loads the schema, and runs the reporter against them.
+    /// </summary>
+    public class StandIns : IDisposable
+    {
+        public const int SqlPort = 14330, NavPort = 18081, RaldabexPort = 18082;
+        public string Conn => "Data Source=127.0.0.1," + SqlPort + ";Initial Catalog=nav;User ID=nav;Password=nav";
+        public string NavUrl => "http://127.0.0.1:" + NavPort + "/invoiceService/v3/";
+        public string RaldabexUrl => "http://127.0.0.1:" + RaldabexPort + "/navfelado";
+
+        readonly List<Process> processes = new List<Process>();
+
+        public StandIns()
+        {
+            var load = Programs.Run("dotnet", "\"" + StandIn("SqlServerStandIn") + "\" --script \"" +
+                Path.Combine(Programs.Root, "001_EInvoiceReporter", "sql", "schema.sql") + "\" --database nav --user nav --password nav");
+            if (load.ExitCode != 0) throw new Exception("schema load failed: " + load.Output);
+            Start("SqlServerStandIn", SqlPort, "");
+            Start("NavApiStandIn", NavPort, "--pagesize 2");
+            Start("RaldabexStandIn", RaldabexPort, "");
+        }
+
+        static string StandIn(string name) => Path.Combine(Programs.Root, "stubs", name, "bin", "Release", "net10.0", name + ".dll");
+
+        void Start(string name, int port, string args)
+        {
+            var p = Process.Start(new ProcessStartInfo("dotnet", "\"" + StandIn(name) + "\" --port " + port + " " + args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            });
+            p.OutputDataReceived += (s, e) => { };
+            p.ErrorDataReceived += (s, e) => { };
+            p.BeginOutputReadLine();
+            p.BeginErrorReadLine();
+            processes.Add(p);
+            for (var deadline = DateTime.Now.AddSeconds(60); ; Thread.Sleep(200))
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return; }
+                catch (SocketException) { if (DateTime.Now > deadline || p.HasExited) throw new Exception(name + " did not start"); }
+            }
+        }
+
+        /// <summary>Runs the reporter in a fresh working directory with -service and the SQL stand-in.</summary>
+        public (int ExitCode, string Output) Report(string args, string workDir = null)
+        {
+            return Programs.Mono(Programs.Reporter, "-service -conn \"" + Conn + "\" -navurl " + NavUrl + " " + args, workDir ?? Programs.NewTempDir());
+        }
+
+        /// <summary>Runs SQL on PostgreSQL directly and returns psql's unaligned output (rows by line, columns by '|').</summary>
+        public string Sql(string sql)
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, sql);
+            Environment.SetEnvironmentVariable("PGPASSWORD", "nav");
+            Environment.SetEnvironmentVariable("PGCLIENTENCODING", "UTF8");
+            var run = Programs.Run("psql", "-h 127.0.0.1 -U nav -d nav -v ON_ERROR_STOP=1 -qAt -f " + file);
+            File.Delete(file);
+            if (run.ExitCode != 0) throw new Exception("psql: " + run.Output);
+            return run.Output.Trim();
+        }
+
+        public void Dispose()
+        {
+            foreach (var p in processes)
+                try { p.Kill(); } catch { }
+        }
+    }
+
+    [CollectionDefinition("StandIns")]
+    public class StandInsCollection : ICollectionFixture<StandIns> { }
+}
