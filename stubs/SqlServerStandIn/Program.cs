@@ -1,5 +1,10 @@
 // Stand-in for SQL Server, for running and testing E_Invoice_Reporter offline; not the real service.
 // Speaks enough TDS for the program's LINQ to SQL and forwards the statements to PostgreSQL.
+// Options: --port N (1433), --pg "<Npgsql connection string without user/password/database>"
+// (Host=127.0.0.1;Port=5432). Each TDS login opens a PostgreSQL connection with the login's user,
+// password and Initial Catalog. Tables of the dbo schema live in PostgreSQL's public schema.
+// Script mode: --script <file.sql> --database D --user U --password P runs a T-SQL script (parts
+// split on GO lines) through the same translation and exits 0, or 1 on the first failure.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
