@@ -8,7 +8,9 @@ cd "$(dirname "$0")/.."
 pg_ctlcluster 15 main start 2>/dev/null || pg_ctlcluster 15 main status >/dev/null
 psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -tAc \"$1\""; }
 [ "$(psql_admin "SELECT 1 FROM pg_roles WHERE rolname='nav'")" = 1 ] || psql_admin "CREATE ROLE nav LOGIN PASSWORD 'nav'"
-[ "$(psql_admin "SELECT 1 FROM pg_database WHERE datname='nav'")" = 1 ] || psql_admin "CREATE DATABASE nav OWNER nav"
+for db in nav navtest; do
+  [ "$(psql_admin "SELECT 1 FROM pg_database WHERE datname='$db'")" = 1 ] || psql_admin "CREATE DATABASE $db OWNER nav"
+done
 
 dotnet build EInvoiceReporter.sln -c Release -v q -nologo
 set +e

@@ -15,7 +15,7 @@ namespace EInvoiceReporter.Tests
     public class StandIns : IDisposable
     {
         public const int SqlPort = 14330, NavPort = 18081, RaldabexPort = 18082;
-        public string Conn => "Data Source=127.0.0.1," + SqlPort + ";Initial Catalog=nav;User ID=nav;Password=nav";
+        public string Conn => "Data Source=127.0.0.1," + SqlPort + ";Initial Catalog=navtest;User ID=nav;Password=nav";
         public string NavUrl => "http://127.0.0.1:" + NavPort + "/invoiceService/v3/";
         public string RaldabexUrl => "http://127.0.0.1:" + RaldabexPort + "/navfelado";
 
@@ -24,8 +24,15 @@ namespace EInvoiceReporter.Tests
         public StandIns()
         {
             var load = Programs.Run("dotnet", "\"" + StandIn("SqlServerStandIn") + "\" --script \"" +
-                Path.Combine(Programs.Root, "001_EInvoiceReporter", "sql", "schema.sql") + "\" --database nav --user nav --password nav");
+                Path.Combine(Programs.Root, "001_EInvoiceReporter", "sql", "schema.sql") + "\" --database navtest --user nav --password nav");
             if (load.ExitCode != 0) throw new Exception("schema load failed: " + load.Output);
+            // The program's own supplier and technical user (user 1 of the API stand-in), a second company
+            // (user 2), and identities that start above the ids the tests insert.
+            Sql(@"INSERT INTO parameterek (uk_login, uk_pass, kulcs1, kulcs2, softwareid, nev, irszam, utca, adoszam, varos)
+                  VALUES ('tesztuser1','Jelszo-1','sig-key-user1-0001','1234567890ABCDEF','HU11111111SOFT01','Minta Kereskedő Kft.','1011','Fő utca 1.','11111111-2-41','Budapest');
+                  INSERT INTO cegek (ceg, nev, iranyitoszam, varos, utca, adoszam, tiltott, uk_login, uk_pass, kulcs1, kulcs2)
+                  VALUES (1,'Második Cég Zrt.','6720','Szeged','Kárász utca 5.','22222222-2-06','N','tesztuser2','Jelszo-2','sig-key-user2-0002','FEDCBA0987654321');
+                  SELECT setval(pg_get_serial_sequence(t, c), 100000) FROM (VALUES ('nav_afa','req_id'),('adoszamok','id'),('cegek','ceg'),('nav_inf','nav_inf')) v(t, c);");
             Start("SqlServerStandIn", SqlPort, "");
             Start("NavApiStandIn", NavPort, "--pagesize 2");
             Start("RaldabexStandIn", RaldabexPort, "");
@@ -66,7 +73,7 @@ namespace EInvoiceReporter.Tests
             File.WriteAllText(file, sql);
             Environment.SetEnvironmentVariable("PGPASSWORD", "nav");
             Environment.SetEnvironmentVariable("PGCLIENTENCODING", "UTF8");
-            var run = Programs.Run("psql", "-h 127.0.0.1 -U nav -d nav -v ON_ERROR_STOP=1 -qAt -f " + file);
+            var run = Programs.Run("psql", "-h 127.0.0.1 -U nav -d navtest -v ON_ERROR_STOP=1 -qAt -f " + file);
             File.Delete(file);
             if (run.ExitCode != 0) throw new Exception("psql: " + run.Output);
             return run.Output.Trim();
