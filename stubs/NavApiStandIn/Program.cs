@@ -231,12 +231,13 @@ class Api
         var summary = Find(invoice, "invoiceSummary", "summaryNormal");
         decimal? net = Dec(Val(summary, "invoiceNetAmount")), vat = Dec(Val(summary, "invoiceVatAmount"));
         var lines = Find(invoice, "invoiceLines")?.Elements().Where(x => x.Name.LocalName == "line").ToList() ?? new();
-        decimal lineNet = lines.Sum(l => Dec(Val(l, "lineAmountsNormal", "lineNetAmountData", "lineNetAmount")) ?? 0);
-        decimal lineVat = lines.Sum(l => Dec(Val(l, "lineAmountsNormal", "lineVatData", "lineVatAmount")) ?? 0);
-        if (net != null && lines.Count > 0 && lineNet != net)
-            Warn(r, "INCORRECT_SUMMARY_NET_AMOUNT", $"A tételek nettó összege ({lineNet.ToString(Inv)}) eltér a számla nettó összegétől", "invoiceNetAmount", net?.ToString(Inv));
-        if (vat != null && lines.Count > 0 && lineVat != vat)
-            Warn(r, "INCORRECT_SUMMARY_VAT_AMOUNT", $"A tételek ÁFA összege ({lineVat.ToString(Inv)}) eltér a számla ÁFA összegétől", "invoiceVatAmount", vat?.ToString(Inv));
+        // The sums are compared only when every line carries the amount (the program sends no lineVatData).
+        var lineNets = lines.Select(l => Dec(Val(l, "lineAmountsNormal", "lineNetAmountData", "lineNetAmount"))).ToList();
+        var lineVats = lines.Select(l => Dec(Val(l, "lineAmountsNormal", "lineVatData", "lineVatAmount"))).ToList();
+        if (net != null && lines.Count > 0 && lineNets.All(x => x != null) && lineNets.Sum() != net)
+            Warn(r, "INCORRECT_SUMMARY_NET_AMOUNT", $"A tételek nettó összege ({lineNets.Sum()?.ToString(Inv)}) eltér a számla nettó összegétől", "invoiceNetAmount", net?.ToString(Inv));
+        if (vat != null && lines.Count > 0 && lineVats.All(x => x != null) && lineVats.Sum() != vat)
+            Warn(r, "INCORRECT_SUMMARY_VAT_AMOUNT", $"A tételek ÁFA összege ({lineVats.Sum()?.ToString(Inv)}) eltér a számla ÁFA összegétől", "invoiceVatAmount", vat?.ToString(Inv));
         var customer = Find(head, "customerInfo");
         string customerTax = Val(customer, "customerVatData", "customerTaxNumber", "taxpayerId");
         if (Val(customer, "customerVatStatus") == "DOMESTIC" && !data.Taxpayers.Any(t => t.TaxNumber == customerTax))
