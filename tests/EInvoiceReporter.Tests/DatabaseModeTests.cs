@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -15,13 +16,13 @@ namespace EInvoiceReporter.Tests
 
         /// <summary>A nav_afa row with one line and its VAT summary row.</summary>
         public static string Invoice(int id, string number, string currency = "HUF", decimal rate = 1, string storno = "NULL", string original = "NULL",
-            string customerTax = "'33333333-2-09'", string customer = "Vevő Bt.", string privatePerson = "N", decimal quantity = 2.5m, decimal price = 4000m, decimal vatHuf = 2700m)
+            string customerTax = "'33333333-2-09'", string customer = "Vevő Bt.", string privatePerson = "N", decimal quantity = 2.5m, decimal price = 4000m, decimal vatHuf = 2700m, string date = "2024-03-01", decimal? summaryNet = null)
         {
-            var net = quantity * price;
-            return $@"INSERT INTO nav_afa (req_id, storno, szamlaszam, stszamla, adoszam, valuta, arfolyam, netto, brutto, afa_val, afa_huf, nev, varos, utca, irszam, datum, tdatum, magan, fizmod)
-                VALUES ({id}, {storno}, '{number}', {original}, {customerTax}, '{currency}', {rate}, {net}, {net * 1.27m}, {net * 0.27m}, {vatHuf}, '{customer}', 'Debrecen', 'Piac utca 10.', '4025', '2024-03-01 10:11:12.123456', '2024-03-01', '{privatePerson}', 'T');
+            var net = summaryNet ?? quantity * price;
+            return FormattableString.Invariant($@"INSERT INTO nav_afa (req_id, storno, szamlaszam, stszamla, adoszam, valuta, arfolyam, netto, brutto, afa_val, afa_huf, nev, varos, utca, irszam, datum, tdatum, magan, fizmod)
+                VALUES ({id}, {storno}, '{number}', {original}, {customerTax}, '{currency}', {rate}, {net}, {net * 1.27m}, {net * 0.27m}, {vatHuf}, '{customer}', 'Debrecen', 'Piac utca 10.', '4025', '{date} 10:11:12.123456', '{date}', '{privatePerson}', 'T');
                 INSERT INTO nav_afa_tet (req_id, sor, cikkszam, nev, mennyiseg, me, nar, afa_szazalek) VALUES ({id}, 1, 'CIKK-1', 'Őszibarack űrtartalmú ládában', {quantity}, 'db', {price}, 27);
-                INSERT INTO nav_afa_afa (req_id, sor, netto_val, afa_val, afa_huf, afa_szazalek) VALUES ({id}, 1, {net}, {net * 0.27m}, {vatHuf}, 27);";
+                INSERT INTO nav_afa_afa (req_id, sor, netto_val, afa_val, afa_huf, afa_szazalek) VALUES ({id}, 1, {net}, {net * 0.27m}, {vatHuf}, 27);");
         }
 
         static string LastFile(string dir, string suffix) =>
