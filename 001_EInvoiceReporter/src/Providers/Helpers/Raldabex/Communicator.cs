@@ -57,6 +57,7 @@ namespace E_Invoice_Reporter.Providers.Helpers.Raldabex
       {
         Stream str = response.GetResponseStream();
         var js = new StreamReader(str).ReadToEnd();
+        response.Close();
 
         // The jsonoutraw parameter is a format string. Its {0} receives a timestamp with "_raw"
         // appended.
