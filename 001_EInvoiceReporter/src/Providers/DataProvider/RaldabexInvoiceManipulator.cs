@@ -189,8 +189,8 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                         AdditionalAddressDetail = supplier["cim"].StringValue
                     }
                 };
-                if (supplier[""].StringValue != null)
-                    inv.InvoiceHead.SupplierInfo.GroupMemberTaxNumber = new TaxNumber { TaxpayerId = supplier[""].StringValue };
+                if (supplier["tagadoszam"].StringValue != null)
+                    inv.InvoiceHead.SupplierInfo.GroupMemberTaxNumber = new TaxNumber { TaxpayerId = supplier["tagadoszam"].StringValue };
             }
             else
                 inv.InvoiceHead.SupplierInfo = ProviderCollector.SupplierProvider.GetSupplier();
