@@ -7,6 +7,8 @@
 // with base = http://127.0.0.1:<port>/navfelado. Every request carries the header Signature: Base64 HMAC-SHA384 of the
 // exact body bytes, keyed with the UTF-8 password of the body's "account". Options: --port N (8082), --data <file>
 // (raldabexdata.json beside the project, copied next to the built dll). Confirmed statuses live in memory only.
+// Stdout: one line per request ("POST <path> <account> <http status>") and one per confirmed invoice
+// ("confirmation <invoiceNumber> <status> reference=<reference> OK|NOT_FOUND").
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
