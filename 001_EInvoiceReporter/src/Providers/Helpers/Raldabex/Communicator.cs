@@ -59,10 +59,10 @@ namespace E_Invoice_Reporter.Providers.Helpers.Raldabex
         var js = new StreamReader(str).ReadToEnd();
         response.Close();
 
-        // The jsonoutraw parameter is a format string. Its {0} receives a timestamp down to the
-        // microsecond with "_raw" appended, so each reply gets its own file.
+        // The jsonoutraw parameter is a format string. Its {0} receives a timestamp with "_raw"
+        // appended.
         if(Program.GetParameter("jsonoutraw") != null)
-          File.WriteAllText(string.Format(Program.GetParameter("jsonoutraw"), DateTime.Now.ToString("yyyyMMddHHmmssffffff")+"_raw"), js);
+          File.WriteAllText(string.Format(Program.GetParameter("jsonoutraw"), DateTime.Now.ToString("yyyyMMddHHmmss")+"_raw"), js);
 
         var ret = JSONParser.Parse(js);
         if(ret == null)
