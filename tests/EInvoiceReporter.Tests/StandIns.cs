@@ -9,15 +9,15 @@ using Xunit;
 namespace EInvoiceReporter.Tests
 {
     /// <summary>
-    /// Starts the three stand-ins (SQL Server front to PostgreSQL, Online Invoice API, Raldabex) on their own
-    /// ports for the whole test run, loads the schema, and runs the reporter against them.
+    /// Starts the SQL Server stand-in (front to PostgreSQL) and the Online Invoice API stand-in on their own ports
+    /// for the whole test run, loads the schema, and runs the reporter against them. Raldabex stand-ins are started
+    /// by the tests that use them, since their confirmations change what they list.
     /// </summary>
     public class StandIns : IDisposable
     {
-        public const int SqlPort = 14330, NavPort = 18081, RaldabexPort = 18082;
+        public const int SqlPort = 14330, NavPort = 18081;
         public string Conn => "Data Source=127.0.0.1," + SqlPort + ";Initial Catalog=navtest;User ID=nav;Password=nav";
         public string NavUrl => "http://127.0.0.1:" + NavPort + "/invoiceService/v3/";
-        public string RaldabexUrl => "http://127.0.0.1:" + RaldabexPort + "/navfelado";
 
         readonly List<Process> processes = new List<Process>();
 
@@ -35,12 +35,11 @@ namespace EInvoiceReporter.Tests
                   SELECT setval(pg_get_serial_sequence(t, c), 100000) FROM (VALUES ('nav_afa','req_id'),('adoszamok','id'),('cegek','ceg'),('nav_inf','nav_inf')) v(t, c);");
             Start("SqlServerStandIn", SqlPort, "");
             Start("NavApiStandIn", NavPort, "--pagesize 2");
-            Start("RaldabexStandIn", RaldabexPort, "");
         }
 
         static string StandIn(string name) => Path.Combine(Programs.Root, "stubs", name, "bin", "Release", "net10.0", name + ".dll");
 
-        void Start(string name, int port, string args)
+        public Process Start(string name, int port, string args)
         {
             var p = Process.Start(new ProcessStartInfo("dotnet", "\"" + StandIn(name) + "\" --port " + port + " " + args)
             {
@@ -55,7 +54,7 @@ namespace EInvoiceReporter.Tests
             processes.Add(p);
             for (var deadline = DateTime.Now.AddSeconds(60); ; Thread.Sleep(200))
             {
-                try { using (new TcpClient("127.0.0.1", port)) return; }
+                try { using (new TcpClient("127.0.0.1", port)) return p; }
                 catch (SocketException) { if (DateTime.Now > deadline || p.HasExited) throw new Exception(name + " did not start"); }
             }
         }
