@@ -12,5 +12,15 @@ namespace EInvoiceReporter.Tests
             foreach (var text in new[] { "ANNUL:", "IQ:", "-mode <mode>", "-navurl <url>", "-connProvider <provider>", "-dataProvider <provider>" })
                 Assert.Contains(text, run.Output);
         }
+
+        [Fact]
+        public void RepeatedParameterStopsTheStartAndUnknownModeIsReported()
+        {
+            var repeated = Programs.Mono(Programs.Reporter, "-service -mode T -mode A").Output;
+            Assert.Contains("Program indítási hiba", repeated);
+            Assert.Contains("IncorrectParametersException", repeated);
+            Assert.DoesNotContain("Token kérés indítása", repeated);
+            Assert.Contains("Ismeretlen mode: Z", Programs.Mono(Programs.Reporter, "-service -mode z").Output);
+        }
     }
 }
