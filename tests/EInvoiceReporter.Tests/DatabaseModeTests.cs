@@ -25,7 +25,7 @@ namespace EInvoiceReporter.Tests
                 INSERT INTO nav_afa_afa (req_id, sor, netto_val, afa_val, afa_huf, afa_szazalek) VALUES ({id}, 1, {net}, {net * 0.27m}, {vatHuf}, 27);");
         }
 
-        static string LastFile(string dir, string suffix) =>
+        public static string LastFile(string dir, string suffix) =>
             File.ReadAllText(Directory.GetFiles(dir, "*" + suffix + ".xml").OrderBy(f => f).Last());
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static EInvoiceReporter.Tests.DatabaseModeTests;
 
 namespace EInvoiceReporter.Tests
 {
@@ -119,7 +120,7 @@ namespace EInvoiceReporter.Tests
             try
             {
                 s.Report(vp, dir);
-                var first = File.ReadAllText(Directory.GetFiles(dir, "*_invoices.xml").Last());
+                var first = LastFile(dir, "_invoices");
                 Assert.Contains("<supplierName>Minta Kereskedő Kft.</supplierName>", first);
                 Assert.Contains("<base:taxpayerId>11111112</base:taxpayerId>", first);
                 foreach (var cached in Directory.GetFiles(dir, "out_vp_*_data.json"))
@@ -127,7 +128,7 @@ namespace EInvoiceReporter.Tests
                 foreach (var xml in Directory.GetFiles(dir, "*.xml"))
                     File.Delete(xml);
                 s.Report(vp + "-suppProvider JSON", dir);
-                var invoice = File.ReadAllText(Directory.GetFiles(dir, "*_invoices.xml").Last());
+                var invoice = LastFile(dir, "_invoices");
                 Assert.Contains("<customerName>Gyorsítótár Bt.</customerName>", invoice);
                 Assert.Contains("<supplierName>Minta Kereskedő Kft.</supplierName>", invoice);
                 Assert.Contains("<base:taxpayerId>11111112</base:taxpayerId>", invoice);
