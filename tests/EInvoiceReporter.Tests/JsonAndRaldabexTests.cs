@@ -33,7 +33,9 @@ namespace EInvoiceReporter.Tests
             "\"vevo\":{\"nev\":\"Vevő Bt.\",\"adoszam\":\"" + customerTax + "\",\"cim\":{\"orszagkod\":\"HU\",\"iranyitoszam\":\"4025\",\"telepules\":\"Debrecen\",\"cim\":\"Piac utca 10.\"}}," +
             "\"szamlaInfo\":{\"szamlaszam\":\"" + number + "\",\"szamlatipus\":\"" + type + "\",\"kapcsolodoszamlaszam\":\"" + original + "\",\"kialldatum\":\"2025-02-01\",\"teljdatum\":\"2025-02-01\",\"penznem\":\"HUF\",\"fizmod\":\"Átutalás\"}," +
             "\"tetelek\":[{\"tetelId\":4,\"termeknev\":\"Irodai szék\",\"mennyiseg\":2,\"egyseg\":\"db\",\"egysegar\":10000,\"nettoar\":20000,\"afakulcs\":27,\"afaertek\":5400,\"teteltipus\":\"termék\",\"szjSzam\":\"94.01\"}]," +
-            "\"osszesites\":{\"vegosszeg\":{\"nettoar\":20000,\"afaertek\":5400,\"bruttoar\":25400}}}}]}";
+            "\"osszesites\":{\"vegosszeg\":{\"nettoar\":20000,\"afaertek\":5400,\"bruttoar\":25400}}," +
+            // Members the program does not read: a time as key, a folder path ending in a backslash as value.
+            "\"naplo\":{\"10:30\":\"C:\\\\szamlak\\\\\"}}}]}";
 
         /// <summary>Sends one JSON invoice and returns the invoice XML the program wrote.</summary>
         string SendJson(string json, string mode = "I")

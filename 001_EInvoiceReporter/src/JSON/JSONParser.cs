@@ -48,9 +48,9 @@ namespace E_Invoice_Reporter.JSON
                     return false;
                 if (inString)
                 {
-                    // A quote counts as escaped only when the single character before it is a
-                    // backslash. So "\\" followed by a closing quote is read wrongly.
-                    if (jsonString[i] == '"' && jsonString[i - 1] != '\\')
+                    // A quote is escaped when an odd number of backslashes stands right before it,
+                    // so "\\" followed by a quote closes the string.
+                    if (jsonString[i] == '"' && !IsEscaped(jsonString, i))
                         inString = false;
                 }
                 else
@@ -96,14 +96,25 @@ namespace E_Invoice_Reporter.JSON
         {
             jsonString = jsonString.Trim();
             // Must start and end with a quote, and the final quote must not be escaped.
-            if (!(jsonString.StartsWith("\"") && jsonString.EndsWith("\"")) || jsonString.EndsWith("\\\""))
+            if (!(jsonString.StartsWith("\"") && jsonString.EndsWith("\"")) || IsEscaped(jsonString, jsonString.Length - 1))
                 return false;
             for (int i = 1; i < jsonString.Length - 1; i++)
             {
-                if (jsonString[i] == '"' && jsonString[i - 1] != '\\')
+                if (jsonString[i] == '"' && !IsEscaped(jsonString, i))
                     return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// True when an odd number of backslashes stands right before position i.
+        /// </summary>
+        internal static bool IsEscaped(string jsonString, int i)
+        {
+            int backslashes = 0;
+            while (i - backslashes > 0 && jsonString[i - backslashes - 1] == '\\')
+                backslashes++;
+            return backslashes % 2 == 1;
         }
 
         internal static bool IsJSONNumber(string jsonString)
@@ -153,9 +164,10 @@ namespace E_Invoice_Reporter.JSON
         {
             if (!jsonString.Contains(':'))
                 throw new JSONFormatException();
-            // Splits at the first colon. This is correct only because a valid key cannot be
-            // followed by an earlier colon, so a key containing ':' fails the string check.
+            // Splits at the first colon after the whole key string, so a key may contain ':'.
             int sep = jsonString.IndexOf(':');
+            while (!IsJSONString(jsonString.Substring(0, sep)) && jsonString.IndexOf(':', sep + 1) >= 0)
+                sep = jsonString.IndexOf(':', sep + 1);
             if (!IsJSONString(jsonString.Substring(0, sep)))
                 throw new JSONFormatException();
             if (!JSONParser.IsJSONValue(jsonString.Substring(sep + 1)))
@@ -181,7 +193,7 @@ namespace E_Invoice_Reporter.JSON
                     segment += jsonString[i];
                     if (inString)
                     {
-                        if (jsonString[i] == '"' && jsonString[i - 1] != '\\')
+                        if (jsonString[i] == '"' && !IsEscaped(jsonString, i))
                             inString = false;
                     }
                     else
