@@ -21,16 +21,20 @@ namespace WebDownloader
             } catch (WebException e) { webres = e.Response; }
             if (webres != null)
             {
-                var responseStream = webres.GetResponseStream();
-                var fileStream = File.Create(tempFile);
-                var buffer = new byte[8192];
-                int bytesRead;
-                while ((bytesRead = responseStream.Read(buffer, 0, buffer.Length)) > 0)
+                // The response, its stream and the file are closed also when the read fails.
+                using (webres)
+                using (var responseStream = webres.GetResponseStream())
+                using (var fileStream = File.Create(tempFile))
                 {
-                    fileStream.Write(buffer, 0, bytesRead);
+                    var buffer = new byte[8192];
+                    int bytesRead;
+                    while ((bytesRead = responseStream.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        fileStream.Write(buffer, 0, bytesRead);
+                    }
+                    fileStream.Flush();
+                    fileStream.Close();
                 }
-                fileStream.Flush();
-                fileStream.Close();
             } else File.WriteAllText(tempFile, "error");
             File.Move(tempFile, finalfile);
         }
