@@ -80,8 +80,8 @@ namespace E_Invoice_Reporter.InvoiceReporter
                     if (Program.GetParameter("proxy_user") != null)
                         http.Proxy.Credentials = new NetworkCredential(Program.GetParameter("proxy_user"), Program.GetParameter("proxy_password") ?? "");
                 }
-                // ASCII encoding replaces every non-ASCII character in the XML body with '?'.
-                byte[] data = Encoding.ASCII.GetBytes(xml.ToString());
+                // The XML body is sent as UTF-8, the encoding its declaration names.
+                byte[] data = Encoding.UTF8.GetBytes(xml.ToString());
                 http.ContentType = "application/xml";
                 http.Accept = "application/xml";
                 http.ContentLength = data.Length;
@@ -109,6 +109,7 @@ namespace E_Invoice_Reporter.InvoiceReporter
                 {
                     Stream responseStream = webResponse.GetResponseStream();
                     string b2 = new StreamReader(responseStream).ReadToEnd(); ;
+                    webResponse.Close();
                     Log.Debug("XML OUT " + b2);
 
                     if (Program.GetParameter("xmlout") != null)
@@ -134,9 +135,9 @@ namespace E_Invoice_Reporter.InvoiceReporter
                     }
                     catch (Exception e)
                     {
-                        // Keeps the original WebException, which may be null, the raw body and the
+                        // Keeps the original WebException, when there is one, the raw body and the
                         // parse error together.
-                        throw new AggregateException(ex, new Exception(b2), e);
+                        throw new AggregateException(new[] { ex, new Exception(b2), e }.Where(x => x != null));
                     }
                 }
                 else

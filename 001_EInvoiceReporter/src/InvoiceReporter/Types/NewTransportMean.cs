@@ -7,7 +7,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 	class NewTransportMean : BaseType
 	{
 		public string Brand { get; set; }
-		public string SerielNum { get; set; }
+		public string SerialNum { get; set; }
 		public string EngineNum { get; set; }
 		[DateSerialization()]
 		public DateTime FirstEntryIntoService { get; set; }

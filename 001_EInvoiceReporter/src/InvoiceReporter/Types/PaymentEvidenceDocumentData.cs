@@ -14,7 +14,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 		public DateTime EvidenceDocumentDate { get; set; }
 		public string ObligatedName { get; set; }
 		[ObjectSerialization()]
-		public Address ObligatedAddres { get; set; }
+		public Address ObligatedAddress { get; set; }
 		[ObjectSerialization()]
 		public TaxNumber ObligatedTaxNumber { get; set; }
 

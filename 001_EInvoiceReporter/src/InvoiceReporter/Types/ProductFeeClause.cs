@@ -5,7 +5,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 	class ProductFeeClause : BaseTypeSerialized
 	{
 		[ObjectSerialization()]
-		public ProductFeeTakeoverData GetProductFeeTakeoverData { get; set; }
+		public ProductFeeTakeoverData ProductFeeTakeoverData { get; set; }
 
 
 		[ObjectSerialization()]

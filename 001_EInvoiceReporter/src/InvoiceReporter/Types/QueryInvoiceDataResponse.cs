@@ -15,10 +15,10 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 			base.RestoreFromXml(xml);
 
 
-			{ if (xml["queryResults"] is XmlObject)
+			{ if (xml["invoiceDataResult"] is XmlObject)
 				{
 					InvoiceDataResult = new InvoiceDataResult();
-					InvoiceDataResult.RestoreFromXml((XmlObject)xml["queryResults"]);
+					InvoiceDataResult.RestoreFromXml((XmlObject)xml["invoiceDataResult"]);
 				} }
 		}
 	}
