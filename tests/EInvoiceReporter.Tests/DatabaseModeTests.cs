@@ -31,15 +31,19 @@ namespace EInvoiceReporter.Tests
         [Fact]
         public void LocalSendWritesInvoiceXmlFromRows()
         {
-            s.Sql(Invoice(1, "SZ-2024/001"));
+            // A HUF invoice may leave its exchange rate empty.
+            s.Sql(Invoice(1, "SZ-2024/001") + "UPDATE nav_afa SET arfolyam = NULL WHERE req_id = 1;");
             var dir = Programs.NewTempDir();
             var run = s.Report("-mode I -id 1 -local -xmlout \"" + dir + "/{0}.xml\"");
             Assert.DoesNotContain("[ERROR]", run.Output);
             var xml = LastFile(dir, "_invoices");
             foreach (var text in new[] { "<invoiceNumber>SZ-2024/001</invoiceNumber>", "Minta Kereskedő Kft.", "<customerName>Vevő Bt.</customerName>",
-                "<base:taxpayerId>33333333</base:taxpayerId>", "Őszibarack űrtartalmú ládában", "<lineNetAmount>10000.00</lineNetAmount>",
-                "<vatRateVatAmount>2700.00</vatRateVatAmount>", "<invoiceGrossAmount>12700.00</invoiceGrossAmount>" })
+                "<base:taxpayerId>33333333</base:taxpayerId>", "<base:countyCode>09</base:countyCode>", "Őszibarack űrtartalmú ládában", "<lineNetAmount>10000.00</lineNetAmount>",
+                "<lineNetAmountHUF>10000.00</lineNetAmountHUF>", "<vatRateVatAmount>2700.00</vatRateVatAmount>", "<invoiceGrossAmount>12700.00</invoiceGrossAmount>",
+                "<invoiceGrossAmountHUF>12700.00</invoiceGrossAmountHUF>" })
                 Assert.Contains(text, xml);
+            // The file keeps the element order of the invoice that is sent.
+            Assert.True(xml.IndexOf("<summaryNormal>") < xml.IndexOf("<summaryGrossData>"));
             Assert.Equal("B", s.Sql("SELECT statusz FROM nav_afa WHERE req_id = 1"));
         }
 

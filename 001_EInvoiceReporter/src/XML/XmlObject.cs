@@ -86,16 +86,19 @@ namespace E_Invoice_Reporter.XML
             for (int i = 0; i < indentpos; i++)
                 writer.Write(indenter);
             writer.WriteLine(OpenTag);
-            // Unlike Serialize, this keeps insertion order and ignores Position.
-            Items.ForEach(x=>x.WriteTo(writer, indenter, indentpos+1));
+            // Like Serialize, this writes the children in Position order.
+            Items.OrderBy(x=>x.Position).ToList().ForEach(x=>x.WriteTo(writer, indenter, indentpos+1));
             for (int i = 0; i < indentpos; i++)
                 writer.Write(indenter);
             writer.WriteLine(CloseTag);
         }
 
+        /// <summary>
+        /// An existing child keeps its position; a new one gets position 0.
+        /// </summary>
         public override void Set(string name, string value)
         {
-            Set(name, value, 0);
+            Set(name, value, this[name]?.Position ?? 0);
         }
 
         /// <summary>

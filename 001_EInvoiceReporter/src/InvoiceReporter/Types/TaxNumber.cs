@@ -18,24 +18,24 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
         public TaxNumber(string taxNumber)
         {
             if (taxNumber == null) throw new ArgumentNullException("taxNumber");
-            // IsMatch is not anchored, so any string holding 11 digits in a row takes this branch,
-            // and the substrings are taken from the start of the whole string. For "12345678211":
-            // taxpayer id 12345678, VAT code 2, county code 11.
-            if (new Regex(@"\d{11}").IsMatch(taxNumber))
+            // The parts are taken where the digits stand, after any prefix such as "HU", with or
+            // without dashes. "12345678211" and "HU12345678-2-11" both give taxpayer id 12345678,
+            // VAT code 2, county code 11.
+            Match full = new Regex(@"(\d{8})-?(\d)-?(\d{2})").Match(taxNumber);
+            if (full.Success)
             {
-                TaxpayerId = taxNumber.Substring(0, 8);
-                VatCode = taxNumber.Substring(8, 1);
-                CountyCode = taxNumber.Substring(9, 2);
+                TaxpayerId = full.Groups[1].Value;
+                VatCode = full.Groups[2].Value;
+                CountyCode = full.Groups[3].Value;
             }
             else if (new Regex(@"\d{8}").IsMatch(taxNumber))
             {
-                TaxpayerId = taxNumber.Substring(0, 8);
+                TaxpayerId = new Regex(@"\d{8}").Match(taxNumber).Value;
             }
             else
             {
-                // All dashes are removed here, so the split below always yields one part and only
-                // TaxpayerId is set.
-                taxNumber = taxNumber.Replace("-", "").Replace("-", "");
+                // Without eight digits in a row the parts are split at the dashes.
+                taxNumber = taxNumber.Trim();
                 if (taxNumber.StartsWith("HU")) taxNumber = taxNumber.Substring(2);
                 string[] l = taxNumber.Split('-');
                 TaxpayerId = l[0];

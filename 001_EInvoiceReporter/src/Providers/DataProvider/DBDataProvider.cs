@@ -165,9 +165,9 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                 iran.SummaryGrossData.InvoiceGrossAmount = nav.brutto.Value;
                 // HUF totals are computed from the rate, e.g. gross 100 at rate 390 gives 39000,
                 // while the HUF VAT total is taken as stored.
-                iran.SummaryGrossData.InvoiceGrossAmountHUF = nav.brutto.Value * nav.arfolyam.Value;
+                iran.SummaryGrossData.InvoiceGrossAmountHUF = nav.brutto.Value * ( nav.arfolyam ?? decimal.One );
                 iran.InvoiceNetAmount = nav.netto.Value;
-                iran.InvoiceNetAmountHUF = nav.netto.Value * nav.arfolyam.Value;
+                iran.InvoiceNetAmountHUF = nav.netto.Value * ( nav.arfolyam ?? decimal.One );
                 iran.InvoiceVatAmount = nav.afa_val.Value;
                 iran.InvoiceVatAmountHUF = nav.afa_huf.Value;
                 iran.SummariesByVatRate.AddRange(nal.Select(isu => GetSummaryByVatRateOf(isu, nav)));
@@ -183,7 +183,8 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                 result.VatRateVatData.VatRateVatAmount = isu.afa_val.Value;
                 result.VatRateVatData.VatRateVatAmountHUF = isu.afa_huf.Value;
                 result.VatRateNetData.VatRateNetAmount = isu.netto_val.Value;
-                // A missing rate counts as 1 here, unlike the header totals, which require it.
+                // A missing rate counts as 1, here as in the header totals and the lines; a HUF
+                // invoice may leave it empty.
                 result.VatRateNetData.VatRateNetAmountHUF = isu.netto_val.Value * ( ih.arfolyam ?? decimal.One );
                 result.VatRate = new VatRate()
                 {
@@ -212,7 +213,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                     UnitOfMeasureOwn = il.me,
                     UnitOfMeasure = il.me.ToLower() == "db" || il.me.ToLower() == "darab" ? InvoiceLine.UnitOfMeasures.PIECE : InvoiceLine.UnitOfMeasures.OWN,
                     UnitPrice = il.nar.Value,
-                    UnitPriceHUF = il.nar.Value * ih.arfolyam.Value,
+                    UnitPriceHUF = il.nar.Value * ( ih.arfolyam ?? decimal.One ),
                     DepositIndicator = false,
                 };
                 tetel.LineAmountsNormal = new LineAmountsNormal()
@@ -220,7 +221,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                     LineNetAmountData = new LineNetAmountData()
                     {
                         LineNetAmount = il.mennyiseg.Value * il.nar.Value,
-                        LineNetAmountHUF = il.mennyiseg.Value * il.nar.Value * ih.arfolyam.Value,
+                        LineNetAmountHUF = il.mennyiseg.Value * il.nar.Value * ( ih.arfolyam ?? decimal.One ),
                     },
                     LineVatRate = new VatRate()
                     {
