@@ -30,11 +30,11 @@ namespace EInvoiceReporter.Tests
         [Fact]
         public void TaxpayerValidationRecordsValidInvalidAndError()
         {
-            s.Sql("INSERT INTO adoszamok (id, adoszam) VALUES (101, '33333333-2-09'), (102, '99999999-2-41'), (103, '1234');");
-            foreach (var id in new[] { 101, 102, 103 })
+            s.Sql("INSERT INTO adoszamok (id, adoszam) VALUES (101, '33333333-2-09'), (102, '99999999-2-41'), (103, '1234'), (104, '44444444-2-08');");
+            foreach (var id in new[] { 101, 102, 103, 104 })
                 s.Report("-mode A -id " + id);
-            Assert.Equal("101|K||\n101|V|Vevő Bt.|Debrecen\n102|K||\n102|I||\n103|K||\n103|E||",
-                s.Sql("SELECT alap, status, nev, varos FROM adoszamok WHERE alap BETWEEN 101 AND 103 ORDER BY id"));
+            Assert.Equal("101|K||\n101|V|Vevő Bt.|Debrecen\n102|K||\n102|I||\n103|K||\n103|E||\n104|K||\n104|V|Kovács & Társa Bt.|Győr",
+                s.Sql("SELECT alap, status, nev, varos FROM adoszamok WHERE alap BETWEEN 101 AND 104 ORDER BY id"));
         }
 
         [Fact]
@@ -75,7 +75,7 @@ namespace EInvoiceReporter.Tests
                 + "INSERT INTO nav_inf (nav_inf, ev, honap) VALUES (130, 2023, 5);"
                 + "INSERT INTO nav_inf (nav_inf, ev, honap, uk_login, uk_pass, tax_nr, kulcs1, kulcs2) VALUES (131, 2023, 5, 'tesztuser2', 'Jelszo-2', '22222222', 'sig-key-user2-0002', 'FEDCBA0987654321');");
             s.Report("-mode IQ -id 130:132");
-            s.Report("-mode R -id 130");
+            s.Report("-mode R -id 130", lang: "hu_HU.UTF-8");
             s.Report("-mode R -id 131");
             Assert.Equal("D\nD", s.Sql("SELECT statusz FROM nav_inf WHERE nav_inf IN (130, 131) ORDER BY nav_inf"));
             Assert.Equal("NAV-130|10000.00|2700.00\nNAV-131|10000.00|2700.00\nNAV-132|10000.00|2700.00",

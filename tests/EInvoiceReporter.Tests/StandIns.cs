@@ -60,9 +60,9 @@ namespace EInvoiceReporter.Tests
         }
 
         /// <summary>Runs the reporter in a fresh working directory with -service and the SQL stand-in.</summary>
-        public (int ExitCode, string Output) Report(string args, string workDir = null)
+        public (int ExitCode, string Output) Report(string args, string workDir = null, string lang = "C.UTF-8")
         {
-            return Programs.Mono(Programs.Reporter, "-service -conn \"" + Conn + "\" -navurl " + NavUrl + " " + args, workDir ?? Programs.NewTempDir());
+            return Programs.Mono(Programs.Reporter, "-service -conn \"" + Conn + "\" -navurl " + NavUrl + " " + args, workDir ?? Programs.NewTempDir(), lang);
         }
 
         /// <summary>Runs SQL on PostgreSQL directly and returns psql's unaligned output (rows by line, columns by '|').</summary>

@@ -2,6 +2,7 @@ using E_Invoice_Reporter.XML.Attributes;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -93,7 +94,7 @@ namespace E_Invoice_Reporter.XML
                         value = property.GetValue(o)?.ToString();
                     }else if (t == typeof(bool))
                     {
-                        if((bool)property.GetValue(o))
+                        if(property.GetValue(o) as bool? == true)
                             value = property.GetValue(o)?.ToString().ToLower();
                     }
                 }
@@ -182,19 +183,19 @@ namespace E_Invoice_Reporter.XML
                 }else if(property.PropertyType==typeof(decimal) || property.PropertyType == typeof(decimal?))
                 {
                     decimal out_d;
-                    if (decimal.TryParse(xmlString.Value, out out_d))
+                    if (decimal.TryParse(xmlString.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out out_d))
                         property.SetValue(o, out_d);
                 }else if(property.PropertyType==typeof(double) || property.PropertyType == typeof(double?))
                 {
                     double out_d;
-                    if (double.TryParse(xmlString.Value, out out_d))
+                    if (double.TryParse(xmlString.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out out_d))
                         property.SetValue(o, out_d);
                 }else if(property.PropertyType==typeof(DateTime) || property.PropertyType == typeof(DateTime?))
                 {
                     DateTime out_dt;
-                    // DateTime.TryParse uses the current culture and time zone, so UTC timestamps
-                    // may come back as local time.
-                    if (DateTime.TryParse(xmlString.Value, out out_dt))
+                    // A timestamp with a UTC designator or offset comes back as UTC, not shifted to
+                    // local time; a plain date stays as written.
+                    if (DateTime.TryParse(xmlString.Value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out out_dt))
                         property.SetValue(o, out_dt);
                 }
             }

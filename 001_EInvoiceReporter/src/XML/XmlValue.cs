@@ -42,8 +42,8 @@ namespace E_Invoice_Reporter.XML
         }
 
         /// <summary>
-        /// A child whose inner text does not start with '&lt;' becomes an XmlString; anything else
-        /// is parsed recursively as an XmlObject.
+        /// A child whose inner text does not start with '&lt;' becomes an XmlString, with its
+        /// entities decoded; anything else is parsed recursively as an XmlObject.
         /// </summary>
         public static XmlValue Parse(string data)
         {
@@ -56,7 +56,7 @@ namespace E_Invoice_Reporter.XML
 
             if (!content.StartsWith("<"))
             {
-                return new XmlString(name, content, attributes);
+                return new XmlString(name, System.Net.WebUtility.HtmlDecode(content), attributes);
             }
             else
             {
