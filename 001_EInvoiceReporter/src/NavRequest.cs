@@ -152,7 +152,10 @@ namespace E_Invoice_Reporter
         public static bool QueryStatus(IInvoiceManipulator invH = null) {
             if (invH == null) {
                 var res = false;
-                foreach (var i in DataProvider.Invoices) res|=QueryStatus(i);
+                // An invoice that fails is logged, and the remaining invoices are still checked.
+                foreach (var i in DataProvider.Invoices) {
+                    try { res|=QueryStatus(i); } catch (Exception e) { Log.Error(e); }
+                }
                 return res;
             }
             Program.GenerateReqId("Q", invH.Identifier);
@@ -220,22 +223,27 @@ namespace E_Invoice_Reporter
         /// </summary>
         public static void SendAnnulment(IInvoiceManipulator invH = null) {
             if (invH == null) {
-                foreach (var i in DataProvider.Invoices) SendAnnulment(i);
+                // A refused invoice is already logged; the remaining invoices are still annulled.
+                foreach (var i in DataProvider.Invoices) {
+                    try { SendAnnulment(i); } catch (ForcedException) { }
+                }
                 return;
             }
             Log.Info("mód: számla érvénytelenítés");
+            CommunicationStatus? previousStatus = null;
             try {
                 var xmldat = invH.GetInvoiceNumber();
                 if (invH.Status!=CommunicationStatus.Warning && invH.Status != CommunicationStatus.Success && Program.GetParameter("forcestatus")==null) throw new ForcedException("Ez a számla nem került elfogadásra."); 
 
-                // If the token request returns null, the method returns early and the status stays
-                // Sending.
+                // If the token request returns null or the annulment is refused or fails, the
+                // invoice gets back the status it had before Sending.
+                previousStatus = invH.Status;
                 invH.Status = CommunicationStatus.Sending;
                 string xToken;
                 try {
                     Log.Indent("Váltás token kérési módba");
                     xToken = TokenRequest(invH.Identifier);
-                    if (xToken == null) return;
+                    if (xToken == null) { invH.Status = previousStatus.Value; return; }
                     Log.Outdent("Token lekérve, váltás Számla küldési módba");
                 }catch(E_Invoice_Reporter.Exceptions.NoException ne) {
                     xToken = "dummy_token";
@@ -269,6 +277,7 @@ namespace E_Invoice_Reporter
                     //siker eset 
                     if (!response.Result.IsOK) {
                         Log.Error("számla annulment hiba: " + Program.GetReqId() + " " + response.ToString());
+                        invH.Status = previousStatus.Value;
 
                     } else {
                         Log.Info("számla érvénytelenítve: " + Program.GetReqId() + "   " + response.TransactionId);
@@ -284,7 +293,8 @@ namespace E_Invoice_Reporter
             }catch (Exception ex) {
                 Log.Error(ex.Message);
                 // Only a ForcedException reaches the caller. Other errors are logged and the
-                // invoice keeps its current status.
+                // invoice keeps the status it had before Sending.
+                if (previousStatus != null) invH.Status = previousStatus.Value;
                 if (ex is ForcedException) throw ex;
             }
         }
@@ -294,7 +304,10 @@ namespace E_Invoice_Reporter
         /// </summary>
         public static void SendInvoice(IInvoiceManipulator invH = null) {
             if (invH == null) {
-                foreach (var i in DataProvider.Invoices) SendInvoice(i);
+                // A refused invoice is already logged; the remaining invoices are still sent.
+                foreach (var i in DataProvider.Invoices) {
+                    try { SendInvoice(i); } catch (ForcedException) { }
+                }
                 return;
             }
             Log.Info("mód: számla küldés");
@@ -313,7 +326,8 @@ namespace E_Invoice_Reporter
                 try {
                     Log.Indent("Váltás token kérési módba");
                     xToken = TokenRequest(invH.Identifier);
-                    if (xToken == null) return;
+                    // Without a token nothing is sent; AutoSender sends a CommunicationError invoice again.
+                    if (xToken == null) { invH.Status = CommunicationStatus.CommunicationError; return; }
                     Log.Outdent("Token lekérve, váltás Számla küldési módba");
                 }catch(E_Invoice_Reporter.Exceptions.NoException e) {
                     xToken = "dummy_token";
@@ -361,12 +375,13 @@ namespace E_Invoice_Reporter
             }catch (E_Invoice_Reporter.Exceptions.NoException ne) {
             }catch (Exception ex) {
                 // A CommunicationException leaves the invoice as CommunicationError, which
-                // AutoSender sends again. Every other exception marks it Fail.
+                // AutoSender sends again. A ForcedException (a refused send) keeps the status; every
+                // other exception marks it Fail.
                 if (ex is CommunicationException) {
                     //ez csak egy nem kritikus hibaüzenet volt
                     invH.Status = CommunicationStatus.CommunicationError;
                 }
-                else {
+                else if (!(ex is ForcedException)) {
                     invH.Status = CommunicationStatus.Fail;
                 }
                 Log.Error(ex);

@@ -40,18 +40,21 @@ namespace EInvoiceReporter.Tests
         [Fact]
         public void SendThenQueryMovesStatusAndStoresMessages()
         {
-            s.Sql(Invoice(110, "NAV-110") + Invoice(111, "NAV-111", summaryNet: 9000m));
+            s.Sql(Invoice(110, "NAV-110") + Invoice(111, "NAV-111", summaryNet: 9000m) + Invoice(112, "NAV-112"));
             s.Report("-mode I -id 110:111");
             Assert.Equal("P|16\nP|16", s.Sql("SELECT statusz, length(trans_id) FROM nav_afa WHERE req_id IN (110, 111) ORDER BY req_id"));
-            s.Report("-mode Q -id 110,111");
+            // 112 is not sent yet: it is reported, and the invoices after it are still queried.
+            Assert.Contains("A számla nem került beküldésre", s.Report("-mode Q -id 112,110,111").Output);
             Assert.Equal("P", Status(111));
-            s.Report("-mode Q -id 110,111");
+            s.Report("-mode Q -id 112,110,111");
             Assert.Equal("D", Status(110));
             Assert.Equal("W", Status(111));
             Assert.Equal("B|WARN|INCORRECT_SUMMARY_NET_AMOUNT", s.Sql("SELECT type, result, error FROM nav_afa_msg WHERE req_id = 111"));
             var transaction = s.Sql("SELECT trans_id FROM nav_afa WHERE req_id = 110");
-            Assert.Contains("Ez a számla már elküldésre került", s.Report("-mode I -id 110").Output);
+            Assert.Contains("Ez a számla már elküldésre került", s.Report("-mode I -id 110,112").Output);
             Assert.Equal(transaction, s.Sql("SELECT trans_id FROM nav_afa WHERE req_id = 110"));
+            Assert.Equal("D", Status(110));
+            Assert.Equal("P", Status(112));
         }
 
         [Fact]
@@ -100,11 +103,18 @@ namespace EInvoiceReporter.Tests
         public void AnnulmentOnlyForAcceptedInvoicesUnlessForced()
         {
             var dir = Programs.NewTempDir();
-            s.Sql(Invoice(150, "NAV-150") + Invoice(151, "NAV-151"));
+            s.Sql(Invoice(150, "NAV-150") + Invoice(151, "NAV-151") + Invoice(152, "NAV-152"));
             s.Report("-mode IQ -id 150");
             s.Report("-mode I -id 151");
+            // A refused token leaves each invoice where the next run picks it up.
+            s.Report("-mode I -id 152 -connProvider TEST");
+            Assert.Equal("C", Status(152));
+            s.Report("-mode X -id 152");
+            Assert.Equal("P", Status(152));
+            s.Report("-mode ANNUL -id 150 -connProvider TEST");
+            Assert.Equal("D", Status(150));
             var sent = s.Sql("SELECT trans_id FROM nav_afa WHERE req_id = 150");
-            var run = s.Report("-mode ANNUL -id 150:151 -annul_reason \"Hibás vevő adat\" -xmlout \"" + dir + "/{0}.xml\"");
+            var run = s.Report("-mode ANNUL -id 151,150 -annul_reason \"Hibás vevő adat\" -xmlout \"" + dir + "/{0}.xml\"");
             Assert.Equal("X", Status(150));
             Assert.NotEqual(sent, s.Sql("SELECT trans_id FROM nav_afa WHERE req_id = 150"));
             Assert.Contains("Ez a számla nem került elfogadásra.", run.Output);
