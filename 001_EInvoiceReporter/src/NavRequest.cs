@@ -326,7 +326,8 @@ namespace E_Invoice_Reporter
                 try {
                     Log.Indent("Váltás token kérési módba");
                     xToken = TokenRequest(invH.Identifier);
-                    // Without a token nothing is sent; AutoSender sends a CommunicationError invoice again.
+                    // Without a token nothing is sent; AutoSender sends a CommunicationError
+                    // invoice again.
                     if (xToken == null) { invH.Status = CommunicationStatus.CommunicationError; return; }
                     Log.Outdent("Token lekérve, váltás Számla küldési módba");
                 }catch(E_Invoice_Reporter.Exceptions.NoException e) {
