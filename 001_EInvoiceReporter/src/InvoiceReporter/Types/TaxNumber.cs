@@ -22,15 +22,16 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
             // without dashes. "12345678211" and "HU12345678-2-11" both give taxpayer id 12345678,
             // VAT code 2, county code 11.
             Match full = new Regex(@"(\d{8})-?(\d)-?(\d{2})").Match(taxNumber);
+            Match id = new Regex(@"\d{8}").Match(taxNumber);
             if (full.Success)
             {
                 TaxpayerId = full.Groups[1].Value;
                 VatCode = full.Groups[2].Value;
                 CountyCode = full.Groups[3].Value;
             }
-            else if (new Regex(@"\d{8}").IsMatch(taxNumber))
+            else if (id.Success)
             {
-                TaxpayerId = new Regex(@"\d{8}").Match(taxNumber).Value;
+                TaxpayerId = id.Value;
             }
             else
             {
