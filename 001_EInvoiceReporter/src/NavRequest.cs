@@ -232,7 +232,7 @@ namespace E_Invoice_Reporter
             Log.Info("mód: számla érvénytelenítés");
             CommunicationStatus? previousStatus = null;
             try {
-                var xmldat = invH.GetInvoiceNumber();
+                var invoiceNumber = invH.GetInvoiceNumber();
                 if (invH.Status!=CommunicationStatus.Warning && invH.Status != CommunicationStatus.Success && Program.GetParameter("forcestatus")==null) throw new ForcedException("Ez a számla nem került elfogadásra."); 
 
                 // If the token request returns null or the annulment is refused or fails, the
@@ -260,7 +260,7 @@ namespace E_Invoice_Reporter
                     new AnnulmentOperation() {
                         Index = 0,
                         Invoice = new InvoiceAnnulment() {
-                            AnnulmentReference = xmldat,
+                            AnnulmentReference = invoiceNumber,
                             AnnulmentCode = InvoiceAnnulment.AnnulmentCodes.ERRATIC_DATA,
                             AnnulmentReason = Program.GetParameter("annul_reason") ?? "Programhiba miatt tévesen jelentett számla adat",
                             AnnulmentTimestamp = DateTime.Now

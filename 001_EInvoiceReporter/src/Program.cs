@@ -21,7 +21,7 @@ namespace E_Invoice_Reporter
         static DateTime startTime = DateTime.Now;
         static Dictionary<string, string> Parameters = new Dictionary<string, string>();
         private static NavDataContext _DC;
-        public static readonly string Softvare = "0.1";
+        public static readonly string SoftwareVersion = "0.1";
         public static readonly string InterfaceVersion = "3.0.8";
         public static NavDataContext DC
         {

@@ -108,9 +108,9 @@ namespace E_Invoice_Reporter.InvoiceReporter
                 if (webResponse != null)
                 {
                     Stream responseStream = webResponse.GetResponseStream();
-                    string b2 = new StreamReader(responseStream).ReadToEnd(); ;
+                    string responseText = new StreamReader(responseStream).ReadToEnd(); ;
                     webResponse.Close();
-                    Log.Debug("XML OUT " + b2);
+                    Log.Debug("XML OUT " + responseText);
 
                     if (Program.GetParameter("xmlout") != null)
                         try
@@ -119,7 +119,7 @@ namespace E_Invoice_Reporter.InvoiceReporter
                             xmlName = string.Format(xmlName, DateTime.Now.ToString("yyyyMMddHHmmss") + "_response");
                             StringBuilder sb = new StringBuilder();
                             StringWriter sw = new StringWriter(sb);
-                            sw.Write(b2);
+                            sw.Write(responseText);
                             sw.Flush();
                             sw.Close();
                             File.WriteAllText(xmlName, sb.ToString());
@@ -131,13 +131,13 @@ namespace E_Invoice_Reporter.InvoiceReporter
 
                     try
                     {
-                        return XML.XmlDocument.Parse(b2);
+                        return XML.XmlDocument.Parse(responseText);
                     }
                     catch (Exception e)
                     {
                         // Keeps the original WebException, when there is one, the raw body and the
                         // parse error together.
-                        throw new AggregateException(new[] { ex, new Exception(b2), e }.Where(x => x != null));
+                        throw new AggregateException(new[] { ex, new Exception(responseText), e }.Where(x => x != null));
                     }
                 }
                 else

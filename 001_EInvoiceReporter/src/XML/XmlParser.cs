@@ -10,7 +10,7 @@ namespace E_Invoice_Reporter.XML
         /// Splits "&lt;a x&gt;body&lt;/a&gt;" into the opening tag, the inner text and the closing
         /// tag, using the first '&gt;' and the last '&lt;'.
         /// </summary>
-        public static string[] SeparateElemetContent(string data)
+        public static string[] SeparateElementContent(string data)
         {
             var openBracket = data.IndexOf('>');
             var closeBracket = data.LastIndexOf('<');
@@ -77,9 +77,9 @@ namespace E_Invoice_Reporter.XML
             return list.ToArray();
         }
 
-        private static string ReadToNext(char searchChar, ref int i, string src, bool contaninsCurrent = false, bool invert = false)
+        private static string ReadToNext(char searchChar, ref int i, string src, bool containsCurrent = false, bool invert = false)
         {
-            return ReadToNext(new char[] { searchChar }, ref i, src, contaninsCurrent, invert);
+            return ReadToNext(new char[] { searchChar }, ref i, src, containsCurrent, invert);
         }
 
         /// <summary>
@@ -87,9 +87,9 @@ namespace E_Invoice_Reporter.XML
         /// while characters are in sc. When nothing matches, it returns the whole source string,
         /// not the collected part.
         /// </summary>
-        private static string ReadToNext(char[] sc, ref int i, string src, bool contaninsCurrent = false, bool invert = false) {
+        private static string ReadToNext(char[] sc, ref int i, string src, bool containsCurrent = false, bool invert = false) {
             string ret = "";
-            if (!contaninsCurrent)
+            if (!containsCurrent)
                 i = i + 1;
             for (; i < src.Length; i = i + 1) {
                 var c = src[i];

@@ -47,7 +47,7 @@ namespace E_Invoice_Reporter.XML
         /// </summary>
         public static XmlValue Parse(string data)
         {
-            var separated = XmlParser.SeparateElemetContent(data);
+            var separated = XmlParser.SeparateElementContent(data);
             string openTag = separated[0];
             string content = separated[1];
             separated = XmlParser.SeparateOpeningTag(openTag);

@@ -94,7 +94,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                 var result = new InvoiceData();
 
                 var inv = result.InvoiceMain.Invoice;
-                var head = inv.InvoiceHead.InvoiceDetail;
+                var detail = inv.InvoiceHead.InvoiceDetail;
 
                 Log.Info("Eladó adatok lekérdezésének továbbítása", false);
                 inv.InvoiceHead.SupplierInfo = ProviderCollector.SupplierProvider.GetSupplier();
@@ -133,15 +133,15 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                 // The issue date, the exchange rate outside HUF and the summary amounts below are
                 // required; a null column throws on .Value.
                 result.InvoiceIssueDate = nav.datum.Value;
-                head.InvoiceCategory = InvoiceDetail.InvoiceCategories.NORMAL;
-                head.CurrencyCode = nav.valuta;
-                head.ExchangeRate = decimal.One;
-                if ( head.CurrencyCode != "HUF" )
-                    head.ExchangeRate = nav.arfolyam.Value;
-                head.InvoiceAppearance = InvoiceDetail.InvoiceAppearances.PAPER;
-                head.InvoiceDeliveryDate = nav.tdatum;
-                head.PaymentMethod = InvoiceDetail.ParsePaymentMethodes(nav.fizmod);
-                head.PaymentDate = nav.fdatum;
+                detail.InvoiceCategory = InvoiceDetail.InvoiceCategories.NORMAL;
+                detail.CurrencyCode = nav.valuta;
+                detail.ExchangeRate = decimal.One;
+                if ( detail.CurrencyCode != "HUF" )
+                    detail.ExchangeRate = nav.arfolyam.Value;
+                detail.InvoiceAppearance = InvoiceDetail.InvoiceAppearances.PAPER;
+                detail.InvoiceDeliveryDate = nav.tdatum;
+                detail.PaymentMethod = InvoiceDetail.ParsePaymentMethodes(nav.fizmod);
+                detail.PaymentDate = nav.fdatum;
                 // A cancellation record references the invoice it cancels with modification index
                 // 1.
                 if ( nav.storno == 'I' )
@@ -161,16 +161,16 @@ namespace E_Invoice_Reporter.Providers.DataProvider
 
                 Log.Indent("Áfa összesítés betöltése");
                 inv.InvoiceSummary = new InvoiceSummaryNormal();
-                var iran = inv.InvoiceSummary as InvoiceSummaryNormal;
-                iran.SummaryGrossData.InvoiceGrossAmount = nav.brutto.Value;
+                var summary = inv.InvoiceSummary as InvoiceSummaryNormal;
+                summary.SummaryGrossData.InvoiceGrossAmount = nav.brutto.Value;
                 // HUF totals are computed from the rate, e.g. gross 100 at rate 390 gives 39000,
                 // while the HUF VAT total is taken as stored.
-                iran.SummaryGrossData.InvoiceGrossAmountHUF = nav.brutto.Value * ( nav.arfolyam ?? decimal.One );
-                iran.InvoiceNetAmount = nav.netto.Value;
-                iran.InvoiceNetAmountHUF = nav.netto.Value * ( nav.arfolyam ?? decimal.One );
-                iran.InvoiceVatAmount = nav.afa_val.Value;
-                iran.InvoiceVatAmountHUF = nav.afa_huf.Value;
-                iran.SummariesByVatRate.AddRange(nal.Select(isu => GetSummaryByVatRateOf(isu, nav)));
+                summary.SummaryGrossData.InvoiceGrossAmountHUF = nav.brutto.Value * ( nav.arfolyam ?? decimal.One );
+                summary.InvoiceNetAmount = nav.netto.Value;
+                summary.InvoiceNetAmountHUF = nav.netto.Value * ( nav.arfolyam ?? decimal.One );
+                summary.InvoiceVatAmount = nav.afa_val.Value;
+                summary.InvoiceVatAmountHUF = nav.afa_huf.Value;
+                summary.SummariesByVatRate.AddRange(nal.Select(isu => GetSummaryByVatRateOf(isu, nav)));
                 Log.Outdent("Áfa összesítés betöltve");
 
                 return result;

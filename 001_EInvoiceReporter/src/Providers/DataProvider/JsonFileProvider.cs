@@ -22,9 +22,9 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                 @file = "data.json";
             var data = JSONParser.Parse(File.ReadAllText(@file)) as JSONObject;
             // A missing file, a missing "invoices" key or a non-object entry throws here.
-            foreach ( JSONObject json_linv in (JSONArray)data["invoices"] )
+            foreach ( JSONObject invoice in (JSONArray)data["invoices"] )
             {
-                manipulators.Add(new JsonInvoiceManipulator(json_linv));
+                manipulators.Add(new JsonInvoiceManipulator(invoice));
             }
         }
 

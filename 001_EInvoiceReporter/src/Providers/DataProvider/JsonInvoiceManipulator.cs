@@ -84,12 +84,12 @@ namespace E_Invoice_Reporter.Providers.DataProvider
 
         public InvoiceData GetInvoiceData()
         {
-            JSONObject csv = data;
+            JSONObject json = data;
             // When "jsonout" is given, it is used as a format string whose {0} receives a
             // timestamp plus "_json", so a pattern without {0} overwrites one file on every call.
             if(Program.GetParameter("jsonout") != null)
-                System.IO.File.WriteAllText(string.Format(Program.GetParameter("jsonout"),DateTime.Now.ToString("yyyyMMddHHmmss") + "_json"), csv.ToString());
-            csv = csv["invoice"] as JSONObject;
+                System.IO.File.WriteAllText(string.Format(Program.GetParameter("jsonout"),DateTime.Now.ToString("yyyyMMddHHmmss") + "_json"), json.ToString());
+            json = json["invoice"] as JSONObject;
             InvoiceData InvoiceData = new InvoiceData();
             Invoice Invoice = InvoiceData.InvoiceMain.Invoice;
             InvoiceDetail InvoiceDetail = Invoice.InvoiceHead.InvoiceDetail;
@@ -102,43 +102,43 @@ namespace E_Invoice_Reporter.Providers.DataProvider
             Log.Info("Vevő adatok betöltése", false);
             Invoice.InvoiceHead.CustomerInfo = new CustomerInfo();
             CustomerInfo CustomerInfo = Invoice.InvoiceHead.CustomerInfo;
-            CustomerInfo.CustomerName = csv["vevo"]["nev"].StringValue;
+            CustomerInfo.CustomerName = json["vevo"]["nev"].StringValue;
             // A blank tax number marks a private person; a non-blank one with a country other than
             // HU is downgraded to OTHER and gets no tax number object.
-            CustomerInfo.CustomerVatStatus = (string.IsNullOrWhiteSpace(csv["vevo"]["adoszam"].StringValue)) ? CustomerInfo.VatStatus.PRIVATE_PERSON : CustomerInfo.VatStatus.DOMESTIC;
+            CustomerInfo.CustomerVatStatus = (string.IsNullOrWhiteSpace(json["vevo"]["adoszam"].StringValue)) ? CustomerInfo.VatStatus.PRIVATE_PERSON : CustomerInfo.VatStatus.DOMESTIC;
             if (CustomerInfo.CustomerVatStatus == CustomerInfo.VatStatus.DOMESTIC)
             {
-                if (csv["vevo"]["cim"]["orszagkod"].StringValue == "HU")
+                if (json["vevo"]["cim"]["orszagkod"].StringValue == "HU")
                 {
                     CustomerInfo.CustomerVatData = new CustomerVatData();
-                    CustomerInfo.CustomerVatData.CustomerTaxNumber = new CustomerTaxNumber(csv["vevo"]["adoszam"].StringValue);
+                    CustomerInfo.CustomerVatData.CustomerTaxNumber = new CustomerTaxNumber(json["vevo"]["adoszam"].StringValue);
                 }
                 else CustomerInfo.CustomerVatStatus = CustomerInfo.VatStatus.OTHER;
                 // Only customers with a tax number get an address; private persons are sent
                 // without one.
-                CustomerInfo.CustomerAddress = new SimpleAddress() { PostalCode = csv["vevo"]["cim"]["iranyitoszam"].StringValue, City = csv["vevo"]["cim"]["telepules"].StringValue, CountryCode = csv["vevo"]["cim"]["orszagkod"].StringValue, AdditionalAddressDetail = csv["vevo"]["cim"]["cim"].StringValue };
+                CustomerInfo.CustomerAddress = new SimpleAddress() { PostalCode = json["vevo"]["cim"]["iranyitoszam"].StringValue, City = json["vevo"]["cim"]["telepules"].StringValue, CountryCode = json["vevo"]["cim"]["orszagkod"].StringValue, AdditionalAddressDetail = json["vevo"]["cim"]["cim"].StringValue };
             }
 
             //Fejlécek
             Log.Info("Számla adatiok betöltése", false);
-            InvoiceData.InvoiceNumber = csv["szamlaInfo"]["szamlaszam"].StringValue;
-            InvoiceData.InvoiceIssueDate = DateTime.Parse(csv["szamlaInfo"]["kialldatum"].StringValue);
+            InvoiceData.InvoiceNumber = json["szamlaInfo"]["szamlaszam"].StringValue;
+            InvoiceData.InvoiceIssueDate = DateTime.Parse(json["szamlaInfo"]["kialldatum"].StringValue);
             InvoiceDetail.InvoiceCategory = InvoiceDetail.InvoiceCategories.NORMAL;
-            InvoiceDetail.CurrencyCode = csv["szamlaInfo"]["penznem"].StringValue;
+            InvoiceDetail.CurrencyCode = json["szamlaInfo"]["penznem"].StringValue;
             // Amounts are copied into both the currency and the HUF fields with rate 1, so the
             // figures are only consistent for HUF invoices.
             InvoiceDetail.ExchangeRate = 1;
             InvoiceDetail.InvoiceAppearance = InvoiceDetail.InvoiceAppearances.ELECTRONIC;
-            InvoiceDetail.InvoiceDeliveryDate = (DateTime)DateTime.Parse(csv["szamlaInfo"]["teljdatum"].StringValue);
+            InvoiceDetail.InvoiceDeliveryDate = (DateTime)DateTime.Parse(json["szamlaInfo"]["teljdatum"].StringValue);
 
             // A storno refers back to the related invoice with modification index 1, and every
             // line becomes a CREATE reference to its tetelId.
-            if (csv["szamlaInfo"]["szamlatipus"].StringValue == "storno")
+            if (json["szamlaInfo"]["szamlatipus"].StringValue == "storno")
             {
                 InvoiceData.IsStorno = true;
                 Invoice.InvoiceReference = new InvoiceReference()
                 {
-                    OriginalInvoiceNumber = csv["szamlaInfo"]["kapcsolodoszamlaszam"].StringValue,
+                    OriginalInvoiceNumber = json["szamlaInfo"]["kapcsolodoszamlaszam"].StringValue,
                     ModifyWithoutMaster = Program.GetParameter("-modifyWithoutMaster") != null,
                     ModificationIndex = 1
                 };
@@ -148,7 +148,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
             Log.Indent("Számlasorok betöltésének megkezdése");
             // Lines must be loaded before the summary, because the per-rate summaries are computed
             // from Invoice.InvoiceLines.
-            Invoice.InvoiceLines.AddRange((csv["tetelek"] as JSONArray).Select((JSONValue il) => GetInvoiceLineOf(il as JSONObject, InvoiceData.IsStorno)));
+            Invoice.InvoiceLines.AddRange((json["tetelek"] as JSONArray).Select((JSONValue il) => GetInvoiceLineOf(il as JSONObject, InvoiceData.IsStorno)));
             Log.Outdent("Számlasorok betöltve");
             
             //Osszesites
@@ -157,12 +157,12 @@ namespace E_Invoice_Reporter.Providers.DataProvider
             InvoiceSummaryNormal InvoiceSummary = (InvoiceSummaryNormal)Invoice.InvoiceSummary;
             // Totals are taken from the JSON rather than summed from the lines; DoubleValue.Value
             // throws if a field is missing or not numeric.
-            InvoiceSummary.SummaryGrossData.InvoiceGrossAmount = (decimal)csv["osszesites"]["vegosszeg"]["bruttoar"].DoubleValue.Value;
-            InvoiceSummary.SummaryGrossData.InvoiceGrossAmountHUF = (decimal)csv["osszesites"]["vegosszeg"]["bruttoar"].DoubleValue.Value;
-            InvoiceSummary.InvoiceNetAmount = (decimal)csv["osszesites"]["vegosszeg"]["nettoar"].DoubleValue.Value;
-            InvoiceSummary.InvoiceNetAmountHUF = (decimal)csv["osszesites"]["vegosszeg"]["nettoar"].DoubleValue.Value;
-            InvoiceSummary.InvoiceVatAmount = (decimal)csv["osszesites"]["vegosszeg"]["afaertek"].DoubleValue.Value;
-            InvoiceSummary.InvoiceVatAmountHUF = (decimal)csv["osszesites"]["vegosszeg"]["afaertek"].DoubleValue.Value;
+            InvoiceSummary.SummaryGrossData.InvoiceGrossAmount = (decimal)json["osszesites"]["vegosszeg"]["bruttoar"].DoubleValue.Value;
+            InvoiceSummary.SummaryGrossData.InvoiceGrossAmountHUF = (decimal)json["osszesites"]["vegosszeg"]["bruttoar"].DoubleValue.Value;
+            InvoiceSummary.InvoiceNetAmount = (decimal)json["osszesites"]["vegosszeg"]["nettoar"].DoubleValue.Value;
+            InvoiceSummary.InvoiceNetAmountHUF = (decimal)json["osszesites"]["vegosszeg"]["nettoar"].DoubleValue.Value;
+            InvoiceSummary.InvoiceVatAmount = (decimal)json["osszesites"]["vegosszeg"]["afaertek"].DoubleValue.Value;
+            InvoiceSummary.InvoiceVatAmountHUF = (decimal)json["osszesites"]["vegosszeg"]["afaertek"].DoubleValue.Value;
             InvoiceSummary.SummariesByVatRate.AddRange(Invoice.InvoiceLines.GetSummaries());
             Log.Outdent("Áfa összesítés betöltve");
             return InvoiceData;

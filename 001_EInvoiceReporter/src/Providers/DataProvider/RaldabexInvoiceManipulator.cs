@@ -78,18 +78,18 @@ namespace E_Invoice_Reporter.Providers.DataProvider
 
         private void UpdateServerStatus(CommunicationStatus status)
         {
-            string ress;
+            string statusText;
             switch (status)
             {
                 case CommunicationStatus.Success:
                 case CommunicationStatus.Warning:
-                    ress = "OK";
+                    statusText = "OK";
                     break;
                 case CommunicationStatus.Ignored:
-                    ress = "NOOP";
+                    statusText = "NOOP";
                     break;
                 default:
-                    ress = status.ToString().ToUpper();
+                    statusText = status.ToString().ToUpper();
                     break;
             }
 
@@ -114,7 +114,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
                                 },
                                 {
                                     "status",
-                                    Program.GetParameter("vpst")+ress
+                                    Program.GetParameter("vpst")+statusText
                                 }
                             }
                         }
