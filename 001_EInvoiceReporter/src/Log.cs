@@ -63,7 +63,7 @@ namespace E_Invoice_Reporter
     /// </summary>
     public static void Info(string message = "", bool force = false)
     {
-      message = $"[INFO]  " + GetIndentText() + message;
+      message = "[INFO]  " + GetIndentText() + message;
 
       // With the "service" parameter nothing modal is shown, since no one may be there to close
       // the box.
@@ -86,7 +86,7 @@ namespace E_Invoice_Reporter
       HasError = true;
       // The prefix is padded to the same width as "[INFO]  " so message text lines up across
       // levels.
-      message = $"[ERROR] " + GetIndentText() + message;
+      message = "[ERROR] " + GetIndentText() + message;
       WriteLog(message);
 
       if (Program.GetParameter("service") == null)
@@ -97,7 +97,7 @@ namespace E_Invoice_Reporter
 
     public static void Error(Exception e)
     {
-      string message = $"[ERROR] " + GetIndentText() + e.ToString();
+      string message = "[ERROR] " + GetIndentText() + e.ToString();
       HasError = true;
       WriteLog(message);
 
@@ -110,7 +110,7 @@ namespace E_Invoice_Reporter
     public static void Error(string message, Exception e)
     {
       HasError = true;
-      message = $"[ERROR] " + GetIndentText() + message + "\n" + e.ToString();
+      message = "[ERROR] " + GetIndentText() + message + "\n" + e.ToString();
       WriteLog(message);
 
       if (Program.GetParameter("service") == null)
@@ -125,7 +125,7 @@ namespace E_Invoice_Reporter
     /// </summary>
     public static void Debug(string message)
     {
-      message = $"[DEBUG] " + GetIndentText() + message;
+      message = "[DEBUG] " + GetIndentText() + message;
 
       if (Program.GetParameter("debug") != null)
       {

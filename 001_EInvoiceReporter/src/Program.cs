@@ -36,13 +36,13 @@ namespace E_Invoice_Reporter
                         _DC = new NavDataContext(string.Format(GetParameter("conn"), DateTime.Now.Year));
                         // The query makes a bad connection fail here, inside the try, so the retry
                         // below can run; the result itself is not used.
-                        var q = _DC.parametereks.SingleOrDefault();
+                        _DC.parametereks.SingleOrDefault();
                     }catch
                     {
                         // The retry appends ",1433" to the whole connection string, so it only
                         // helps when the string ends with the server name.
                         _DC = new NavDataContext(string.Format(GetParameter("conn")+",1433", DateTime.Now.Year));
-                        var q = _DC.parametereks.SingleOrDefault();
+                        _DC.parametereks.SingleOrDefault();
 
                     }
 

@@ -98,10 +98,9 @@ namespace E_Invoice_Reporter.InvoiceReporter
             // ASCII turns each non-ASCII character into '?', so different accented inputs can give
             // the same hash.
             var bytes = Encoding.ASCII.GetBytes(text);
-            SHA512Managed hashstring = new SHA512Managed();
-            var hash = hashstring.ComputeHash(bytes);
-            var stringBuilder = string.Join(string.Empty, Array.ConvertAll(hash, b => b.ToString("X2")));
-            return stringBuilder;
+            SHA512Managed sha512 = new SHA512Managed();
+            var hash = sha512.ComputeHash(bytes);
+            return string.Join(string.Empty, Array.ConvertAll(hash, b => b.ToString("X2")));
         }
 
 
@@ -115,19 +114,18 @@ namespace E_Invoice_Reporter.InvoiceReporter
         /// </returns>
         public static string Sha3_512(string text)
         {
-            Sha3Digest hashstring = new Sha3Digest(512);
+            Sha3Digest sha3 = new Sha3Digest(512);
 
             byte[] bytes = Encoding.ASCII.GetBytes(text);
 
-            hashstring.BlockUpdate(bytes, 0, bytes.Length);
+            sha3.BlockUpdate(bytes, 0, bytes.Length);
 
             // SHA3-512 produces 64 bytes, which become 128 hex characters.
             byte[] hash = new byte[64];
 
-            hashstring.DoFinal(hash, 0);
+            sha3.DoFinal(hash, 0);
 
-            var stringBuilder = string.Join(string.Empty, Array.ConvertAll(hash, b => b.ToString("X2")));
-            return stringBuilder;
+            return string.Join(string.Empty, Array.ConvertAll(hash, b => b.ToString("X2")));
         }
 
         /// <summary>

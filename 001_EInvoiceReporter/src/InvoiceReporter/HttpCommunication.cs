@@ -108,7 +108,7 @@ namespace E_Invoice_Reporter.InvoiceReporter
                 if (webResponse != null)
                 {
                     Stream responseStream = webResponse.GetResponseStream();
-                    string responseText = new StreamReader(responseStream).ReadToEnd(); ;
+                    string responseText = new StreamReader(responseStream).ReadToEnd();
                     webResponse.Close();
                     Log.Debug("XML OUT " + responseText);
 
@@ -117,12 +117,7 @@ namespace E_Invoice_Reporter.InvoiceReporter
                         {
                             string xmlName = string.IsNullOrWhiteSpace(Program.GetParameter("xmlout")) ? "{0}.xml" : Program.GetParameter("xmlout");
                             xmlName = string.Format(xmlName, DateTime.Now.ToString("yyyyMMddHHmmss") + "_response");
-                            StringBuilder sb = new StringBuilder();
-                            StringWriter sw = new StringWriter(sb);
-                            sw.Write(responseText);
-                            sw.Flush();
-                            sw.Close();
-                            File.WriteAllText(xmlName, sb.ToString());
+                            File.WriteAllText(xmlName, responseText);
                         }
                         catch
                         {

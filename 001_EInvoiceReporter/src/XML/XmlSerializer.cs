@@ -88,7 +88,7 @@ namespace E_Invoice_Reporter.XML
                 // ToString, bool is written only when true ("true"), and other types are skipped.
                 if (value == null)
                 {
-                    var t = Nullable.GetUnderlyingType(property.PropertyType) != null ? Nullable.GetUnderlyingType(property.PropertyType) : property.PropertyType;
+                    var t = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                     if (t == typeof(string) || t.IsEnum)
                     {
                         value = property.GetValue(o)?.ToString();
@@ -153,8 +153,6 @@ namespace E_Invoice_Reporter.XML
 
                     foreach (XmlObject obj in xml.GetItems(name))
                     {
-                        Type type = property.PropertyType;
-                        Type[] parameters = type.GetGenericArguments();
                         var value = (Activator.CreateInstance(property.PropertyType.GetGenericArguments().FirstOrDefault()) as IXmlSerializable);
                         value.RestoreFromXml(obj);
                         list.Add(value);
@@ -169,7 +167,7 @@ namespace E_Invoice_Reporter.XML
 
                 if(property.PropertyType == typeof(string))
                 {
-                    property.SetValue(o, (string)xmlString.Value);
+                    property.SetValue(o, xmlString.Value);
                 }else if(property.PropertyType==typeof(int) || property.PropertyType == typeof(int?))
                 {
                     int out_i;

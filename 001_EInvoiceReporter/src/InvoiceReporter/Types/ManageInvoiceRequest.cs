@@ -55,7 +55,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 				}
 				catch
 				{
-					Log.Info($"Hiba az xml fájl írása során (invoices)... ");
+					Log.Info("Hiba az xml fájl írása során (invoices)... ");
 				}
 			}
 

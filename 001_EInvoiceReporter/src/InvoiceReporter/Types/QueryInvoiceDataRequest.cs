@@ -12,7 +12,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 		}
 		public string InvoiceNumber{ get; set; }
 
-		public InvoiceDirections invoiceDirection { get; set; }
+		public InvoiceDirections InvoiceDirection { get; set; }
 
 		public int? BatchIndex { get; set; }
 		public string SupplierTaxNumber { get; set; }
@@ -21,9 +21,9 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 		public override XmlObject GetXml()
 		{
 			XmlObject xml = base.GetXml().ChangeName("QueryInvoiceDataRequest");
-			XmlObject request = new XmlObject($"invoiceNumberQuery");
+			XmlObject request = new XmlObject("invoiceNumberQuery");
 			request.Set("invoiceNumber", InvoiceNumber);
-			request.Set("invoiceDirection", invoiceDirection.ToString());
+			request.Set("invoiceDirection", InvoiceDirection.ToString());
 			// batchIndex and supplierTaxNumber are written only when they are set, so they can be
 			// left out of the request.
 			if(BatchIndex.HasValue)

@@ -15,11 +15,11 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 			base.RestoreFromXml(xml);
 
 
-			{ if (xml["invoiceDataResult"] is XmlObject)
-				{
-					InvoiceDataResult = new InvoiceDataResult();
-					InvoiceDataResult.RestoreFromXml((XmlObject)xml["invoiceDataResult"]);
-				} }
+			if (xml["invoiceDataResult"] is XmlObject)
+			{
+				InvoiceDataResult = new InvoiceDataResult();
+				InvoiceDataResult.RestoreFromXml((XmlObject)xml["invoiceDataResult"]);
+			}
 		}
 	}
 

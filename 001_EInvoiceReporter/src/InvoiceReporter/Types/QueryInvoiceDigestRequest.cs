@@ -20,10 +20,9 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 		public int Page { get; set; }
 
 		/// <summary>
-		/// Lacks a serialization attribute and starts lowercase, so whether the serializer picks it
-		/// up depends on its property handling.
+		/// An enum without a serialization attribute, so the serializer writes its name.
 		/// </summary>
-		public InvoiceDirections invoiceDirection { get; set; }
+		public InvoiceDirections InvoiceDirection { get; set; }
 
 		[ObjectSerialization]
 		public InvoiceQueryParams InvoiceQueryParams { get; set; }

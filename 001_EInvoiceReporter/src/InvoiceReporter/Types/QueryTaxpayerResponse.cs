@@ -20,7 +20,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
 			// InfoDate is parsed with the current culture and stays null when the element is
 			// missing.
 			if (xml["infoDate"] != null) InfoDate = DateTime.Parse(xml["infoDate"].ToString());
-			if (xml["taxpayerData"] != null) { TaxpayerData = new TaxPayerData(); TaxpayerData.RestoreFromXml(xml["taxpayerData"] as XmlObject);; }
+			if (xml["taxpayerData"] != null) { TaxpayerData = new TaxPayerData(); TaxpayerData.RestoreFromXml(xml["taxpayerData"] as XmlObject); }
 		}
 	}
 

@@ -45,7 +45,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
         public string Source { get; set; }
         public string TransactionId { get; set; }
         public int? Index { get; set; }
-        public int? batchIndex { get; set; }
+        public int? BatchIndex { get; set; }
         public string OriginalRequestVersion { get; set; }
     }
 
@@ -137,9 +137,9 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
             List<XmlValue> l = new List<XmlValue>();
 
             // The child names set here override the names derived from the type names.
-            l.Add(((XmlObject)Header.GetXml()).ChangeName("common:header"));
-            l.Add(((XmlObject)User.GetXml()).ChangeName("common:user"));
-            l.Add(((XmlObject)Software.GetXml()).ChangeName("software"));
+            l.Add(Header.GetXml().ChangeName("common:header"));
+            l.Add(User.GetXml().ChangeName("common:user"));
+            l.Add(Software.GetXml().ChangeName("software"));
 
             return new XmlObject(
                     "BasicRequestType",

@@ -28,7 +28,7 @@ namespace E_Invoice_Reporter.InvoiceReporter.Types
             XmlObject result = XmlSerializer.LoadPropertiesToXml(this, base.GetXml(), null);
             // When any case other than a plain percentage is set, vatPercentage is removed so the
             // rate carries only that case.
-            if ((VatExemption != null) || (VatOutOfScope != null) || (VatDomesticReverseCharge != false) || ((MarginSchemeNoVat != false) || (MarginSchemeVat != false)) || (VatAmountMismatch != null))
+            if (VatExemption != null || VatOutOfScope != null || VatDomesticReverseCharge || MarginSchemeNoVat || MarginSchemeVat || VatAmountMismatch != null)
                 result.Remove(result["vatPercentage"]);
 
             return result;

@@ -14,13 +14,13 @@ namespace E_Invoice_Reporter.Providers.DataProvider
         private string user;
         private string password;
         private List<IInvoiceManipulator> manipulators = new List<IInvoiceManipulator>();
-        public JsonFileProvider(string @file)
+        public JsonFileProvider(string file)
         {
             // A null or empty path falls back to data.json, resolved against the working
             // directory.
-            if ( string.IsNullOrEmpty(@file) )
-                @file = "data.json";
-            var data = JSONParser.Parse(File.ReadAllText(@file)) as JSONObject;
+            if ( string.IsNullOrEmpty(file) )
+                file = "data.json";
+            var data = JSONParser.Parse(File.ReadAllText(file)) as JSONObject;
             // A missing file, a missing "invoices" key or a non-object entry throws here.
             foreach ( JSONObject invoice in (JSONArray)data["invoices"] )
             {

@@ -129,7 +129,7 @@ namespace E_Invoice_Reporter.Providers.DataProvider
             // figures are only consistent for HUF invoices.
             InvoiceDetail.ExchangeRate = 1;
             InvoiceDetail.InvoiceAppearance = InvoiceDetail.InvoiceAppearances.ELECTRONIC;
-            InvoiceDetail.InvoiceDeliveryDate = (DateTime)DateTime.Parse(json["szamlaInfo"]["teljdatum"].StringValue);
+            InvoiceDetail.InvoiceDeliveryDate = DateTime.Parse(json["szamlaInfo"]["teljdatum"].StringValue);
 
             // A storno refers back to the related invoice with modification index 1, and every
             // line becomes a CREATE reference to its tetelId.

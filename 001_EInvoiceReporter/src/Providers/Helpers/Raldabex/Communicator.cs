@@ -20,7 +20,7 @@ namespace E_Invoice_Reporter.Providers.Helpers.Raldabex
     public static JSONValue SendData(string url, JSONValue data, string user, string password)
     {
       if (data["salt"].StringValue == null)
-        data["salt"] = new JSONString(GenerateSalt().ToString());
+        data["salt"] = new JSONString(GenerateSalt());
       if (data["account"].StringValue == null)
         data["account"] = new JSONString(user);
       if (data["reference"].StringValue == null)
