@@ -16,8 +16,7 @@ namespace WebDownloader
             // reply; it is null only when no reply arrived.
             try
             {
-                var webrequest = WebRequest.Create(webpath);
-                webres = webrequest.GetResponse();
+                webres = WebRequest.Create(webpath).GetResponse();
             } catch (WebException e) { webres = e.Response; }
             if (webres != null)
             {
@@ -32,8 +31,6 @@ namespace WebDownloader
                     {
                         fileStream.Write(buffer, 0, bytesRead);
                     }
-                    fileStream.Flush();
-                    fileStream.Close();
                 }
             } else File.WriteAllText(tempFile, "error");
             File.Move(tempFile, finalfile);
